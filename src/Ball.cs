@@ -1,0 +1,98 @@
+using UnityEngine;
+
+/// <summary>
+/// Drag-and-release ball. While held it follows the mouse kinematically; on release physics takes
+/// over and the camera follows until a border stops it.
+/// </summary>
+public class Ball : MonoBehaviour
+{
+	private Rigidbody r;
+	public bool cameraFollow;
+	public float BallStartPositionY = 2f;
+	public float Speed = 0.5f;
+	public float VelocityMultiplier =1f;
+	private Vector3 _startPosition;
+	private Vector3 _velocity = new Vector3(0,0,0);
+	private bool _canControl;
+
+	private void Update()
+	{
+		if (_canControl)
+		{
+			var deltaX = Input.GetAxis("Mouse X");
+			var deltaY = Input.GetAxis("Mouse Y");
+			// Mouse X moves sideways at a fixed 0.09 per unit, Mouse Y moves down the lane scaled
+			// by Speed; height is kept.
+			var newPosition = new Vector3(transform.position.x + deltaX * 0.09f,
+				transform.position.y,
+				transform.position.z + deltaY * Speed);
+			r.MovePosition(newPosition);
+		}
+		// Space resets ball and pins without ending the turn or touching scores.
+		if (Input.GetKeyDown(KeyCode.Space))
+		{
+			ResetBallPosition();
+			Singleton<GameController>.Instance.CylinderConrtoller.ResetCylinders();
+		}
+
+		if (Input.GetKeyDown(KeyCode.A))
+		{
+			Debug.Log(Singleton<GameController>.Instance.CurrentPlayer.Name + " have : " + Singleton<GameController>.Instance.CurrentPlayer.Points +" points   >> "+Singleton<GameController>.Instance.CurrentPlayer.Throw );
+		}
+
+		if (cameraFollow)
+		{
+			var k= Camera.main.gameObject.transform.position;
+			// Keeps the camera 1.5 units behind the ball in z at height 1; the k.z terms cancel to
+			// ball z minus 1.5.
+			Camera.main.gameObject.transform.position = new Vector3(transform.position.x, 1, k.z + (this.transform.position.z - k.z) - 1.5f);
+		}
+	}
+
+	void Start ()
+	{
+		r = gameObject.GetComponent<Rigidbody>();
+		_startPosition = transform.position;
+	}
+
+	public void OnPointerDown()
+	{
+		transform.position = new Vector3(transform.position.x, BallStartPositionY, transform.position.z);
+		_canControl = true;
+		// Kinematic while held so MovePosition drives the ball and gravity and collisions do not
+		// push it.
+		r.isKinematic = true;
+		r.constraints = RigidbodyConstraints.FreezePositionZ;
+	}
+	public void OnPointerUp()
+	{
+		// Read while still kinematic, so this is the velocity left from before the grab, not the
+		// mouse drag speed.
+		r.velocity *= VelocityMultiplier;
+		VelocityControl(r);
+		r.constraints = RigidbodyConstraints.None;
+		_canControl = false;
+		r.isKinematic = false;
+		Singleton<GameController>.Instance.Throw();
+		
+		cameraFollow = true;
+	}
+
+	public void ResetBallPosition()
+	{
+		transform.position = _startPosition;
+		r.constraints = RigidbodyConstraints.FreezePositionZ;
+		r.velocity = Vector3.zero;
+		cameraFollow = false;
+		Camera.main.gameObject.transform.position = Singleton<GameController>.Instance.CameraStartPosition;
+	}
+
+	private void VelocityControl(Rigidbody r)
+	{
+		// Each axis is clamped to 0..20, so a backward or leftward component becomes zero.
+		r.velocity = new Vector3(Mathf.Clamp(r.velocity.x, 0, 20),
+				Mathf.Clamp(r.velocity.y, 0, 20),
+				Mathf.Clamp(r.velocity.z, 0, 20));
+		
+	}
+}

@@ -1,0 +1,95 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Advances throws, players and tours after a border finishes a throw.
+/// </summary>
+public class GameStateManager : Singleton<GameStateManager>
+{
+	public int NumberOfTours = 10;
+
+	private int _currentTour = 1;
+
+	public int CurrentTour
+	{
+		get { return _currentTour; }
+		set
+		{
+			_currentTour = value;
+			Singleton<GameController>.Instance.TurnCountText.text = _currentTour.ToString();
+		}
+	}
+
+	void Start ()
+	{
+	
+	}
+	
+	void Update () {
+		
+	}
+
+	public void ResetState()
+	{
+		CurrentTour = 1;
+	}
+	public void Proceed()
+	{
+		var player = Singleton<GameController>.Instance.CurrentPlayer;
+
+		// Throw is 1 after the first throw of a frame. Ten pins in it is a strike: ten bonus
+		// points and the frame passes on.
+		if (player.Throw < 2)
+		{
+
+			if (player.PointsInCurrentTurn == 10)
+			{
+				Singleton<GameController>.Instance.ShowMessage("STRIKE!!!");
+				player.AddPoints(10);
+				NextPlayer(player);
+
+
+
+			}
+
+			Singleton<GameController>.Instance.Ball.ResetBallPosition();
+			Singleton<GameController>.Instance.CylinderConrtoller.HideLyingCylinders();
+			return;
+		}
+		else
+		{
+			// PointsInCurrentTurn was cleared at the throw, so this counts only the second throw's
+			// pins.
+			if (player.PointsInCurrentTurn == 10)
+			{
+				Singleton<GameController>.Instance.ShowMessage("SPARE!!!");
+			}
+
+			NextPlayer(player);
+		}
+	}
+
+	private void NextPlayer(Player player)
+	{
+		player.Throw=0;
+		// Tour increases only when play returns from Players[1] to Players[0]; after tour 10 the
+		// result panel shows.
+		var current = Singleton<GameController>.Instance.Players.IndexOf(player)==0;
+
+		Singleton<GameController>.Instance.CurrentPlayer =
+			current?Singleton<GameController>.Instance.Players[1]:Singleton<GameController>.Instance.Players[0];
+		if (!current)
+		{
+			CurrentTour++;
+			if (CurrentTour>10)
+			{
+				Singleton<MainMenu>.Instance.ShowEndGamePanel();
+			}
+
+		}
+
+		Singleton<GameController>.Instance.Ball.ResetBallPosition();
+		Singleton<GameController>.Instance.CylinderConrtoller.ResetCylinders();
+	}
+
+}
