@@ -58,9 +58,8 @@ public class GameStateManager : Singleton<GameStateManager>
 		}
 		else
 		{
-			// PointsInCurrentTurn was cleared at the throw, so this counts only the second throw's
-			// pins.
-			if (player.PointsInCurrentTurn == 10)
+			// A spare leaves no pin of the rack standing after the second throw.
+			if (!Singleton<GameController>.Instance.Cylinders.ContainsValue(false))
 			{
 				Singleton<GameController>.Instance.ShowMessage("SPARE!!!");
 			}
@@ -72,8 +71,8 @@ public class GameStateManager : Singleton<GameStateManager>
 	private void NextPlayer(Player player)
 	{
 		player.Throw=0;
-		// Tour increases only when play returns from Players[1] to Players[0]; after tour 10 the
-		// result panel shows.
+		// Tour increases only when play returns from Players[1] to Players[0]; after NumberOfTours
+		// tours the result panel shows.
 		var current = Singleton<GameController>.Instance.Players.IndexOf(player)==0;
 
 		Singleton<GameController>.Instance.CurrentPlayer =
@@ -81,7 +80,7 @@ public class GameStateManager : Singleton<GameStateManager>
 		if (!current)
 		{
 			CurrentTour++;
-			if (CurrentTour>10)
+			if (CurrentTour>NumberOfTours)
 			{
 				Singleton<MainMenu>.Instance.ShowEndGamePanel();
 			}

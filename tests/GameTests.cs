@@ -120,4 +120,13 @@ public class GameTests
 		Assert.Contains("| tour 1 |", lines[^1]);
 	}
 
+	[Theory]
+	[InlineData(3, 7, true)]
+	[InlineData(3, 5, false)]
+	[InlineData(0, 10, true)]
+	public void SpareOnlyWhenTheRackIsCleared(int first, int second, bool spare)
+	{
+		var lines = Play(Start, Throw(first), Throw(second));
+		Assert.Equal(spare, lines[^1].Contains("| SPARE!!! |"));
+	}
 }
