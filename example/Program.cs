@@ -29,7 +29,6 @@ ballGo.AddComponent<Rigidbody>();
 var ballCollider = ballGo.AddComponent<Collider>();
 var ball = ballGo.AddComponent<Ball>();
 
-var pins = new List<GameObject>();
 for (var row = 0; row < 4; row++)
 {
 	for (var i = 0; i <= row; i++)
@@ -37,7 +36,6 @@ for (var row = 0; row < 4; row++)
 		var pin = Make("Cylinder", new Vector3((i - row / 2f) * 0.3f, 0, 18 + row * 0.26f));
 		pin.AddComponent<Rigidbody>();
 		pin.AddComponent<Collider>();
-		pins.Add(pin);
 	}
 }
 
@@ -90,7 +88,7 @@ while (running && (line = Console.ReadLine()) != null)
 				break;
 			case "key": Input.keyDown = Enum.Parse<KeyCode>(words[1], true); break;
 			case "knock":
-				foreach (var pin in pins.Where(p => !game.Cylinders[p]).Take(int.Parse(words[1])).ToList())
+				foreach (var pin in game.Cylinders.Where(c => !c.Value).Select(c => c.Key).Take(int.Parse(words[1])).ToList())
 				{
 					gameGo.SendMessage("OnTriggerExit", pin.GetComponent<Collider>());
 				}
