@@ -25,7 +25,7 @@ menu.Name2 = new InputField();
 menu.EndGameText = new Text();
 
 var ballGo = Make("Ball", Vector3.zero);
-ballGo.AddComponent<Rigidbody>();
+var ballBody = ballGo.AddComponent<Rigidbody>();
 var ballCollider = ballGo.AddComponent<Collider>();
 var ball = ballGo.AddComponent<Ball>();
 
@@ -105,5 +105,5 @@ while (running && (line = Console.ReadLine()) != null)
 	objects.Where(o => o.activeSelf).ToList().ForEach(o => o.SendMessage("Update"));
 	var screen = menu.EndGamePanel.activeSelf ? menu.EndGameText.text
 		: !menu.gameObject.activeSelf ? "hidden" : menu.PlayerNamesPanel.activeSelf ? "names panel" : "menu";
-	Console.WriteLine($"{Label(game.Player1Name, game.Player1Points)} | {Label(game.Player2Name, game.Player2Points)} | tour {game.TurnCountText.text} | {game.InfoText.text} | {screen} | camera {Camera.main.transform.position} | ball {ball.transform.position}");
+	Console.WriteLine($"{Label(game.Player1Name, game.Player1Points)} | {Label(game.Player2Name, game.Player2Points)} | tour {game.TurnCountText.text} | {game.InfoText.text} | {screen} | speed {ballBody.velocity} | camera {Camera.main.transform.position} | ball {ball.transform.position}");
 }

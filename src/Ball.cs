@@ -26,6 +26,8 @@ public class Ball : MonoBehaviour
 			var newPosition = new Vector3(transform.position.x + deltaX * 0.09f,
 				transform.position.y,
 				transform.position.z + deltaY * Speed);
+			// The drag speed of this frame, which becomes the launch speed on release.
+			_velocity = (newPosition - transform.position) / Time.deltaTime;
 			r.MovePosition(newPosition);
 		}
 		// Space resets ball and pins without ending the turn or touching scores.
@@ -66,13 +68,12 @@ public class Ball : MonoBehaviour
 	}
 	public void OnPointerUp()
 	{
-		// Read while still kinematic, so this is the velocity left from before the grab, not the
-		// mouse drag speed.
-		r.velocity *= VelocityMultiplier;
+		// Dynamic first, as a kinematic body takes no velocity; the last drag speed is the launch speed.
+		r.isKinematic = false;
+		r.velocity = _velocity * VelocityMultiplier;
 		VelocityControl(r);
 		r.constraints = RigidbodyConstraints.None;
 		_canControl = false;
-		r.isKinematic = false;
 		Singleton<GameController>.Instance.Throw();
 		
 		cameraFollow = true;

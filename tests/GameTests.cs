@@ -48,6 +48,7 @@ public class GameTests
 		var lines = Play(Start, "grab", "drag 10 4", "release", "enter CameraStopFollow", "wait 5", "grab", "drag 0 4");
 		Assert.EndsWith("camera (0.00, 1.00, -2.00) | ball (0.00, 2.00, 0.00)", lines[4]);
 		Assert.EndsWith("camera (0.00, 1.00, -2.00) | ball (0.90, 2.00, 2.00)", lines[5]);
+		Assert.Contains("| speed (20.00, 0.00, 20.00) |", lines[6]);
 		Assert.EndsWith("camera (0.90, 1.00, 0.50) | ball (0.90, 2.00, 2.00)", lines[6]);
 		Assert.Equal(lines[6], lines[8]);
 		Assert.EndsWith("camera (0.90, 1.00, 0.50) | ball (0.90, 2.00, 4.00)", lines[10]);

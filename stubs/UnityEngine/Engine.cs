@@ -86,8 +86,17 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity;
+		private Vector3 _velocity;
 		public bool isKinematic;
+
+		/// <summary>
+		/// A kinematic body has no velocity of its own and takes none.
+		/// </summary>
+		public Vector3 velocity
+		{
+			get => isKinematic ? Vector3.zero : _velocity;
+			set => _velocity = isKinematic ? _velocity : value;
+		}
 		public RigidbodyConstraints constraints;
 
 		public void MovePosition(Vector3 position) => transform.position = position;
@@ -111,6 +120,8 @@ namespace UnityEngine
 		}
 
 		public static Vector3 operator *(Vector3 v, float f) => new Vector3(v.x * f, v.y * f, v.z * f);
+		public static Vector3 operator /(Vector3 v, float f) => new Vector3(v.x / f, v.y / f, v.z / f);
+		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 
 		public override string ToString() => FormattableString.Invariant($"({x:F2}, {y:F2}, {z:F2})");
 	}
@@ -162,6 +173,10 @@ namespace UnityEngine
 	{
 		private static readonly List<(float at, IEnumerator routine)> Waiting = new List<(float, IEnumerator)>();
 		public static float time { get; private set; }
+		/// <summary>
+		/// Each frame that the engine's part runs counts as 0.02 s for speeds; the clock runs only on Advance.
+		/// </summary>
+		public static float deltaTime => 0.02f;
 
 		internal static void Resume(IEnumerator routine)
 		{
