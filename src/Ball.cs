@@ -34,7 +34,7 @@ public class Ball : MonoBehaviour
 		if (Input.GetKeyDown(KeyCode.Space))
 		{
 			ResetBallPosition();
-			Singleton<GameController>.Instance.CylinderConrtoller.ResetCylinders();
+			Singleton<GameController>.Instance.CylinderController.ResetCylinders();
 		}
 
 		if (Input.GetKeyDown(KeyCode.A))

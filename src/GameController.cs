@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public class GameController : Singleton<GameController>
 {
 	public Ball Ball;
-	public CylinderController CylinderConrtoller;
+	public CylinderController CylinderController;
 	public Vector3 CameraStartPosition;
 	
 	private Player _currentPlayer;
@@ -61,13 +61,13 @@ public class GameController : Singleton<GameController>
 		CurrentPlayer = Players[0];
 		// Every pin tagged Cylinder starts not knocked; the dictionary is keyed by the GameObject.
 		var cil = GameObject.FindGameObjectsWithTag("Cylinder");
-		FillCyliders(cil);
-		CylinderConrtoller = GetComponent<CylinderController>();
+		FillCylinders(cil);
+		CylinderController = GetComponent<CylinderController>();
 		Singleton<GameStateManager>.Instance.CurrentTour = 1;
 
 	}
 
-	private void FillCyliders(GameObject[] cylinders)
+	private void FillCylinders(GameObject[] cylinders)
 	{
 		foreach (var c in cylinders)
 		{

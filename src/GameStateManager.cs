@@ -53,7 +53,7 @@ public class GameStateManager : Singleton<GameStateManager>
 			}
 
 			Singleton<GameController>.Instance.Ball.ResetBallPosition();
-			Singleton<GameController>.Instance.CylinderConrtoller.HideLyingCylinders();
+			Singleton<GameController>.Instance.CylinderController.HideLyingCylinders();
 			return;
 		}
 		else
@@ -88,7 +88,7 @@ public class GameStateManager : Singleton<GameStateManager>
 		}
 
 		Singleton<GameController>.Instance.Ball.ResetBallPosition();
-		Singleton<GameController>.Instance.CylinderConrtoller.ResetCylinders();
+		Singleton<GameController>.Instance.CylinderController.ResetCylinders();
 	}
 
 }
