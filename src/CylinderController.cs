@@ -54,8 +54,7 @@ public class CylinderController : MonoBehaviour
 
 	private void FindAllCylinders()
 	{
-		var go = GameObject.FindGameObjectsWithTag("Cylinder");
-		foreach (var g in go)
+		foreach (var g in GameObject.FindGameObjectsWithTag("Cylinder"))
 		{
 			Cylinders.Add(new Cylinder
 							{

@@ -60,8 +60,7 @@ public class GameController : Singleton<GameController>
 		Players.Add(new Player(Singleton<MainMenu>.Instance.Name2.text, Player2Name, Player2Points));
 		CurrentPlayer = Players[0];
 		// Every pin tagged Cylinder starts not knocked; the dictionary is keyed by the GameObject.
-		var cil = GameObject.FindGameObjectsWithTag("Cylinder");
-		FillCylinders(cil);
+		FillCylinders(GameObject.FindGameObjectsWithTag("Cylinder"));
 		CylinderController = GetComponent<CylinderController>();
 		Singleton<GameStateManager>.Instance.CurrentTour = 1;
 
