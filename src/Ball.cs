@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Ball : MonoBehaviour
 {
-	private Rigidbody r;
+	private Rigidbody _rigidbody;
 	public bool cameraFollow;
 	public float BallStartPositionY = 2f;
 	public float Speed = 0.5f;
@@ -28,7 +28,7 @@ public class Ball : MonoBehaviour
 				transform.position.z + deltaY * Speed);
 			// The drag speed of this frame, which becomes the launch speed on release.
 			_velocity = (newPosition - transform.position) / Time.deltaTime;
-			r.MovePosition(newPosition);
+			_rigidbody.MovePosition(newPosition);
 		}
 		// Space resets ball and pins without ending the turn or touching scores.
 		if (Input.GetKeyDown(KeyCode.Space))
@@ -53,7 +53,7 @@ public class Ball : MonoBehaviour
 
 	void Start ()
 	{
-		r = gameObject.GetComponent<Rigidbody>();
+		_rigidbody = gameObject.GetComponent<Rigidbody>();
 		_startPosition = transform.position;
 	}
 
@@ -63,16 +63,16 @@ public class Ball : MonoBehaviour
 		_canControl = true;
 		// Kinematic while held so MovePosition drives the ball and gravity and collisions do not
 		// push it.
-		r.isKinematic = true;
-		r.constraints = RigidbodyConstraints.FreezePositionZ;
+		_rigidbody.isKinematic = true;
+		_rigidbody.constraints = RigidbodyConstraints.FreezePositionZ;
 	}
 	public void OnPointerUp()
 	{
 		// Dynamic first, as a kinematic body takes no velocity; the last drag speed is the launch speed.
-		r.isKinematic = false;
-		r.velocity = _velocity * VelocityMultiplier;
-		VelocityControl(r);
-		r.constraints = RigidbodyConstraints.None;
+		_rigidbody.isKinematic = false;
+		_rigidbody.velocity = _velocity * VelocityMultiplier;
+		VelocityControl(_rigidbody);
+		_rigidbody.constraints = RigidbodyConstraints.None;
 		_canControl = false;
 		Singleton<GameController>.Instance.Throw();
 		
@@ -82,18 +82,18 @@ public class Ball : MonoBehaviour
 	public void ResetBallPosition()
 	{
 		transform.position = _startPosition;
-		r.constraints = RigidbodyConstraints.FreezePositionZ;
-		r.velocity = Vector3.zero;
+		_rigidbody.constraints = RigidbodyConstraints.FreezePositionZ;
+		_rigidbody.velocity = Vector3.zero;
 		cameraFollow = false;
 		Camera.main.gameObject.transform.position = Singleton<GameController>.Instance.CameraStartPosition;
 	}
 
-	private void VelocityControl(Rigidbody r)
+	private void VelocityControl(Rigidbody body)
 	{
 		// Each axis is clamped to 0..20, so a backward or leftward component becomes zero.
-		r.velocity = new Vector3(Mathf.Clamp(r.velocity.x, 0, 20),
-				Mathf.Clamp(r.velocity.y, 0, 20),
-				Mathf.Clamp(r.velocity.z, 0, 20));
+		body.velocity = new Vector3(Mathf.Clamp(body.velocity.x, 0, 20),
+				Mathf.Clamp(body.velocity.y, 0, 20),
+				Mathf.Clamp(body.velocity.z, 0, 20));
 		
 	}
 }
