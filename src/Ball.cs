@@ -12,7 +12,7 @@ public class Ball : MonoBehaviour
 	public float Speed = 0.5f;
 	public float VelocityMultiplier =1f;
 	private Vector3 _startPosition;
-	private Vector3 _velocity = new Vector3(0,0,0);
+	private Vector3 _velocity = Vector3.zero;
 	private bool _canControl;
 
 	private void Update()
