@@ -44,10 +44,8 @@ public class Ball : MonoBehaviour
 
 		if (cameraFollow)
 		{
-			var k= Camera.main.gameObject.transform.position;
-			// Keeps the camera 1.5 units behind the ball in z at height 1; the k.z terms cancel to
-			// ball z minus 1.5.
-			Camera.main.gameObject.transform.position = new Vector3(transform.position.x, 1, k.z + (this.transform.position.z - k.z) - 1.5f);
+			// Keeps the camera 1.5 units behind the ball in z at height 1.
+			Camera.main.gameObject.transform.position = new Vector3(transform.position.x, 1, transform.position.z - 1.5f);
 		}
 	}
 
