@@ -73,11 +73,11 @@ public class GameStateManager : Singleton<GameStateManager>
 		player.Throw=0;
 		// Tour increases only when play returns from Players[1] to Players[0]; after NumberOfTours
 		// tours the result panel shows.
-		var current = Singleton<GameController>.Instance.Players.IndexOf(player)==0;
+		var isFirstPlayer = Singleton<GameController>.Instance.Players.IndexOf(player)==0;
 
 		Singleton<GameController>.Instance.CurrentPlayer =
-			current?Singleton<GameController>.Instance.Players[1]:Singleton<GameController>.Instance.Players[0];
-		if (!current)
+			isFirstPlayer?Singleton<GameController>.Instance.Players[1]:Singleton<GameController>.Instance.Players[0];
+		if (!isFirstPlayer)
 		{
 			CurrentTour++;
 			if (CurrentTour>NumberOfTours)
