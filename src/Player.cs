@@ -63,9 +63,9 @@ public class Player
 		NameText.text = name + " ";
 	}
 
-	public void AddPoints(int i = 1)
+	public void AddPoints(int points = 1)
 	{
-		Points += i;
+		Points += points;
 		SetPointsText(Points);
 	}
 
